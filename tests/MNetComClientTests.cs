@@ -1,4 +1,3 @@
-using MNetCom;
 using Xunit;
 
 namespace MNetCom.Tests {
