@@ -178,10 +178,10 @@ namespace MNetCom {
         /// </summary>
         unsafe private void CleanupUnmgd()
         {
-            if (pClient != (NetCom.NetComClient*)0)
+            if (pClient != null)
             {
                 MSample64_deleteMNetComClient(pClient);
-                pClient = (NetCom.NetComClient*)0;
+                pClient = null;
             }
         }
         
@@ -215,10 +215,10 @@ namespace MNetCom {
         {
             if (fDisposing)
             {
-                if (pClient != (NetCom.NetComClient*)0)
+                if (pClient != null)
                 {
                     MSample64_deleteMNetComClient(pClient);
-                    pClient = (NetCom.NetComClient*)0;
+                    pClient = null;
                 }
             }
             else {
