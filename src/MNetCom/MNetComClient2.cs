@@ -142,14 +142,14 @@ namespace MNetCom {
         [DllImport("MNetComClient2_x64.dll")]
         static private unsafe extern NetCom.NetComClient* MSample64_newMNetComClient();
         [DllImport("MNetComClient2_x64.dll")]
-        static private unsafe extern void MSample64_deleteMNetComClient(NetCom.NetComClient* myClass);
+        static private unsafe extern void MSample64_deleteMNetComClient(NetCom.NetComClient* pClient);
         /// <summary>
         /// The native side returns a one-byte bool. Without U1 the marshaler would read a four-byte
         /// Win32 BOOL.
         /// </summary>
         [DllImport("MNetComClient2_x64.dll")]
         [return:MarshalAs(UnmanagedType.U1)]
-        static private unsafe extern bool MSample64_DisconnectFromServer(NetCom.NetComClient* myClass);
+        static private unsafe extern bool MSample64_DisconnectFromServer(NetCom.NetComClient* pClient);
         [DllImport("MNetComClient2_x64.dll")]
         [return: MarshalAs(UnmanagedType.U1)]
         static private unsafe extern bool MSample64_AreWeConnected(NetCom.NetComClient* pClient);
