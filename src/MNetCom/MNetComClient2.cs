@@ -211,7 +211,7 @@ namespace MNetCom {
         /// Both branches release the native client under the same null-pointer guard, so the handle
         /// is freed whether or not Dispose is called explicitly.
         /// </summary>
-        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool fDisposing)
+        protected virtual unsafe void Dispose(bool fDisposing)
         {
             if (fDisposing)
             {
@@ -224,7 +224,6 @@ namespace MNetCom {
             else {
                 CleanupMgdUnmgd();
             }
-            return;
         }
 
         public void Dispose()
