@@ -71,7 +71,7 @@ namespace MNetCom {
     }
     #endregion
 
-#region struct SEventRec
+#region struct MEventRec
     public class MEventRec
     {
         public MEventRec()
